@@ -1,0 +1,9 @@
+/// <summary>
+/// Yes is 0 and No is 1, the reverse of a bool-to-int cast.
+/// </summary>
+public enum AN_Bool {
+
+	Yes = 0,
+	No  = 1
+
+}

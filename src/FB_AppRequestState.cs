@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Pending is 0, so an unset state reads as Pending.
+/// </summary>
+public enum FB_AppRequestState {
+	Pending = 0, 
+	Deleted = 1
+};

@@ -1,0 +1,11 @@
+/// <summary>
+/// SUCCESS is 0. Every nonzero value is a failure, an invalid product or a cancel.
+/// </summary>
+public enum GADInAppResolution 
+{
+	RESOLUTION_SUCCESS 		= 0,
+	RESOLUTION_FAILURE 		= 1,
+	RESOLUTION_INVALID_PRODUCT = 2,
+	RESOLUTION_CANCELLED 	= 3
+
+}

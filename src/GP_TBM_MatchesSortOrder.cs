@@ -1,0 +1,7 @@
+/// <summary>
+/// MOST_RECENT_FIRST is 0, so it is the default sort order.
+/// </summary>
+public enum GP_TBM_MatchesSortOrder {
+	SORT_ORDER_MOST_RECENT_FIRST = 0,
+	SORT_ORDER_SOCIAL_AGGREGATION = 1
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// Unknown is 0, so an unset gender reads as Unknown.
+/// </summary>
+public enum GoogleGender {
+	Unknown = 0,
+	Male = 1,
+	Female = 2
+}

@@ -165,9 +165,9 @@ public void AddCoin(){
 						EndScore.text = Score.ToString ();
 						EndBest.text = BestScore.ToString( );
 
-						// BestScore still holds the old best here, so the comparison has to happen
-						// before the achievement checks below.
+						// A new record becomes BestScore here, before the achievement checks below.
 						if (Score > BestScore) {
+								BestScore = Score;
 								HighScore.SetActive (true);
 								PlayerPrefs.SetInt ("BestScore",Score);
 								EndBest.text = Score.ToString( );
@@ -180,8 +180,7 @@ public void AddCoin(){
 
 						}
 
-			// The achievement thresholds use the best from before this run. A new record counts
-			// toward them on a later run.
+			// The achievement thresholds use the best score, this run's new record included.
 			if(OnMobile){
 				if(GooglePlayServece.Logedin){
 					if(BestScore >= 1) GooglePlayServece.UnlockAchievement(1);
@@ -244,8 +243,8 @@ public void AddCoin(){
 		if(TowerY > -5) TowerY = -5;
 		else if(TowerY < -8) TowerY = -8;
 		 
-		// The upper bound is exclusive, so TowerNum is 0 to 3 here.
-		int TowerNum =	Random.Range (0 , 4);
+		// The upper bound is exclusive, so TowerNum is 0 to 4 here; 4 asks for a small building.
+		int TowerNum =	Random.Range (0 , 5);
 		if (TowerNum == 4 && SmallBuilding) {
 				SmallBuilding = false;
 				TowerNum = Random.Range (4 , 6);

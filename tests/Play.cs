@@ -53,3 +53,13 @@ static class Play
         return text.ToString();
     }
 }
+
+static class Make
+{
+    public static Camera Camera(string name = "Main Camera", float x = 0)
+    {
+        var camera = new GameObject(name) { tag = "MainCamera" };
+        camera.transform.position = new Vector3(x, 0, -10);
+        return camera.AddComponent<Camera>();
+    }
+}

@@ -216,6 +216,7 @@ public class MenuTests
         Assert.Equal("touch and hold", tutor.How.text);
         Host.Run(1);
         Assert.Equal("1", tutor.Score.text);
+        Assert.Equal(.1f, tutor.TutorWebLine.startWidth);
         Host.Run(3);
         Assert.Equal("release", tutor.How.text);
         Host.Run(11);

@@ -36,7 +36,6 @@ namespace UnityEngine
             foreach (var child in prefab.transform.children) Prefab(child.gameObject);
         }
 
-        public static void SetScreen(int width, int height) { Screen.width = width; Screen.height = height; }
         public static void Mouse(float x, float y) => Input.mousePosition = new Vector3(x, y, 0);
         public static void Press(KeyCode key) { if (Input.held.Add(key)) Input.down.Add(key); }
         public static void Release(KeyCode key) { if (Input.held.Remove(key)) Input.up.Add(key); }
@@ -48,7 +47,7 @@ namespace UnityEngine
             level = ""; pendingLevel = null; time = fixedTime = 0; Quitted = false; pressed = null;
             Time.timeScale = 1; AudioListener.volume = 1; PlayerPrefs.values.Clear();
             Input.held.Clear(); Input.down.Clear(); Input.up.Clear(); Mouse(0, 0);
-            SetScreen(1280, 720); Application.systemLanguage = SystemLanguage.English;
+            Screen.width = 1280; Screen.height = 720; Application.systemLanguage = SystemLanguage.English;
             Random.random = new System.Random(1);
             Fabric.EventManager.Instance = new Fabric.EventManager();
             GooglePlayConnection.Reset();

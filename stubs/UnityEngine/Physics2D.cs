@@ -7,7 +7,7 @@ using System.Runtime.CompilerServices;
 
 namespace UnityEngine
 {
-    public enum ForceMode2D { Force, Impulse }
+    public enum ForceMode2D { Impulse }
 
     public enum RigidbodyConstraints2D { None }
 
@@ -17,8 +17,8 @@ namespace UnityEngine
         public float gravityScale = 1, mass = 1;
         public RigidbodyConstraints2D constraints;
 
-        public void AddForce(Vector2 force, ForceMode2D mode) =>
-            velocity += force * (mode == ForceMode2D.Impulse ? 1 / mass : 0.02f / mass);
+        /// <summary>An impulse: adds force / mass to the velocity.</summary>
+        public void AddForce(Vector2 force, ForceMode2D mode) => velocity += force * (1 / mass);
     }
 
     public class Collider2D : Behaviour

@@ -14,11 +14,11 @@ namespace UnityEngine
     public class Rigidbody2D : Component
     {
         public Vector2 velocity;
-        public float gravityScale = 1, mass = 1;
+        public float gravityScale = 1;
         public RigidbodyConstraints2D constraints;
 
-        /// <summary>An impulse: adds force / mass to the velocity.</summary>
-        public void AddForce(Vector2 force, ForceMode2D mode) => velocity += force * (1 / mass);
+        /// <summary>An impulse on a body of mass 1: adds the force to the velocity.</summary>
+        public void AddForce(Vector2 force, ForceMode2D mode) => velocity += force;
     }
 
     public class Collider2D : Behaviour
@@ -28,13 +28,13 @@ namespace UnityEngine
 
     public class BoxCollider2D : Collider2D
     {
-        public Vector2 size = new Vector2(1, 1), offset;
+        public Vector2 size = new Vector2(1, 1);
         internal override Bounds Box
         {
             get
             {
                 var s = transform.localScale;
-                return new Bounds(transform.position + new Vector3(offset.x * s.x, offset.y * s.y), new Vector3(Math.Abs(size.x * s.x), Math.Abs(size.y * s.y)));
+                return new Bounds(transform.position, new Vector3(Math.Abs(size.x * s.x), Math.Abs(size.y * s.y)));
             }
         }
     }

@@ -46,10 +46,11 @@ namespace UnityEngine
     public class LineRenderer : Renderer
     {
         Dictionary<int, Vector3> points = new Dictionary<int, Vector3>();
-        public float startWidth, endWidth;
-        public Color startColor, endColor;
-        public void SetWidth(float start, float end) { startWidth = start; endWidth = end; }
-        public void SetColors(Color start, Color end) { startColor = start; endColor = end; }
+        // Only the start width and colour are kept.
+        public float startWidth;
+        public Color startColor;
+        public void SetWidth(float start, float end) => startWidth = start;
+        public void SetColors(Color start, Color end) => startColor = start;
         public void SetPosition(int index, Vector3 position) => points[index] = position;
         public Vector3 GetPosition(int index) => points.TryGetValue(index, out var p) ? p : Vector3.zero;
         internal override void Cloned() => points = new Dictionary<int, Vector3>(points);

@@ -20,7 +20,9 @@ public class GooglePlayServece : MonoBehaviour
 
     public void SignIn()
     {
-        // Subscribe before Connect so the result callback is not missed.
+        // Subscribe before Connect so the result callback is not missed. Removing it first keeps
+        // a single handler when sign-in is asked for again.
+        GooglePlayConnection.ActionConnectionResultReceived -= ActionConnectionResultReceived;
         GooglePlayConnection.ActionConnectionResultReceived += ActionConnectionResultReceived;
         GooglePlayConnection.Instance.Connect();
 

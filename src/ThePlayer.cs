@@ -76,6 +76,8 @@ public class ThePlayer : MonoBehaviour {
 		height = Screen.height;
 		FirstTuch = false;
 		SpriteRenderer	body = GetComponent<SpriteRenderer> ();
+		// Without a manager there is no city, so the default colours stay.
+		if (!MangerOpj) return;
 		if (Manger.CityChanger == 3) {
 			body.color = new Color (161f / 255f, 189f / 255f, 210f / 255f, 1f);
 			Color a1 = new Color (127f / 255f, 181f / 255f, 219f / 255f, 1f);

@@ -39,7 +39,7 @@ public class TowerScript : MonoBehaviour {
 		}
 
 		public void CountAll(){
-				if (transform.position.x < Player.position.x && PlayerScript.linked && Counted) {
+				if (transform.position.x < Player.position.x && PlayerScript.linked && !Counted) {
 						Counted = true;
 				}
 		}

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using UnityEngine.Analytics;
 using UnityEngine.UI;
 public class Manger : MonoBehaviour {
-		bool GmaeEnd;
+		bool GameEnd;
 		public	int Coins;
 		public	int Score;
 		public	int PowerScore;
@@ -133,8 +133,8 @@ public void AddCoin(){
 	}
 	public void EndGame(){
 		// Guards against a second call, which would add the run to TotalScore twice.
-		if (!GmaeEnd) {
-			GmaeEnd = true;
+		if (!GameEnd) {
+			GameEnd = true;
 						TotalScore = TotalScore + Score;
 						PlayerPrefs.SetInt ("TotalScore", TotalScore);
 						// Progress toward unlocking Black needs 15000 total points. Example: 3750
@@ -258,7 +258,7 @@ public void AddCoin(){
 				// Before creating a new tower, tries to reuse a shelved tower of the same type.
 				// Only the first match is moved.
 				GameObject[] TowersL = GameObject.FindGameObjectsWithTag ("Tower");
-				bool NoMatch = false;
+				bool FoundMatch = false;
 	
 				for (int i = 0 ; i < TowersL.Length ; i++) {
 
@@ -267,15 +267,15 @@ public void AddCoin(){
 					
 					
 						Debug.Log ("Search4Match in " + TowersL.Length);
-						if (Scrp.OnTheSheelf && Scrp.Num == TowerNum && !NoMatch) {
+						if (Scrp.OnTheSheelf && Scrp.Num == TowerNum && !FoundMatch) {
 								Debug.Log ("FoundMatch");
 								Scrp.Reuse ();
 			Scrp.gameObject.transform.position = new Vector3(TowerX , TowerY , 0);
-								NoMatch = true;
+								FoundMatch = true;
 				}
 
 						}
-				if (!NoMatch) {
+				if (!FoundMatch) {
 						Debug.Log ("!FounMatch");
 			GameObject	Tow = Instantiate (Tower [TowerNum], new Vector3 (TowerX , TowerY , 0), transform.rotation) as GameObject;
 				}

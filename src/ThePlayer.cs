@@ -96,7 +96,7 @@ public class ThePlayer : MonoBehaviour {
 	void	FixedUpdate() {
 		// Pulls toward the anchor only while the web is attached, the button is held and the
 		// player is below the anchor. Each step lowers Speed toward MinSpeed scaled by difficulty.
-		if (Mouse2 && Lower && !ClickOnPause && linked) {
+		if (Held && Lower && !ClickOnPause && linked) {
 						if (Speed >= (MinSpeed * Defeculty)) {
 								Speed = Speed - Accelration * Defeculty;
 						}
@@ -112,9 +112,9 @@ public class ThePlayer : MonoBehaviour {
 	float	Defeculty = .7f;
 
 	// Update is called once per frame
-	bool	Mouse1;
-	bool	Mouse2;
-	bool	Mouse3;
+	bool	Pressed;
+	bool	Held;
+	bool	Released;
 	bool	WebDone;
 	void Update () {
 		// The web curve's bow grows with the horizontal and vertical distance to the anchor,
@@ -127,21 +127,21 @@ public class ThePlayer : MonoBehaviour {
 		// Exactly one of the three flags is true in a frame: press, hold or release. All three are
 		// cleared on idle frames.
 		if (Input.GetKeyDown (KeyCode.Mouse0)) {
-			Mouse1 = true;
-			Mouse2 = false;
-			Mouse3 = false;
+			Pressed = true;
+			Held = false;
+			Released = false;
 		} else if(Input.GetKey (KeyCode.Mouse0)){
-			Mouse1 = false;
-			Mouse2 = true;
-			Mouse3 = false;
+			Pressed = false;
+			Held = true;
+			Released = false;
 		} else if (Input.GetKeyUp (KeyCode.Mouse0)) {
-			Mouse1 = false;
-			Mouse2 = false;
-			Mouse3 = true;
-		} else if(Mouse1 || Mouse2 || Mouse3){
-			Mouse1 = false;
-			Mouse2 = false;
-			Mouse3 = false;
+			Pressed = false;
+			Held = false;
+			Released = true;
+		} else if(Pressed || Held || Released){
+			Pressed = false;
+			Held = false;
+			Released = false;
 			
 		}
 		if (linked) {
@@ -193,7 +193,7 @@ public class ThePlayer : MonoBehaviour {
 		}
 		if (!Dead && !Tranning && Time.timeScale == 1) {
 
-			if (Mouse1) {
+			if (Pressed) {
 				ClickOnPause = false;
 				Vector3 a = Input.mousePosition;
 				float aX = a.x/Width;
@@ -261,7 +261,7 @@ public class ThePlayer : MonoBehaviour {
 					ClickOnPause = true;
 				}
 
-			} else if (Mouse2 && Lower && !ClickOnPause) {
+			} else if (Held && Lower && !ClickOnPause) {
 
 						if (linked) {
 								Anim.SetBool ("Linked", true);
@@ -272,7 +272,7 @@ public class ThePlayer : MonoBehaviour {
 								Anim.SetBool ("Linked", false);
 			
 						}
-				} else if (Mouse3 && !ClickOnPause) {
+				} else if (Released && !ClickOnPause) {
 						Anim.SetBool ("Linked", false);
 						if (linked) {
 					Fabric.EventManager.Instance.PostEvent ("Fx/Release");

@@ -163,7 +163,7 @@ public class GooglePlayServece : MonoBehaviour
     public void LocalNotification(int Hours , string Messege)
     {
         // Converts hours to seconds for the scheduler. For example, 2 hours gives 7200.
-        int notification_id = AndroidNotificationManager.instance.ScheduleLocalNotification ("السبيدر", Messege, Hours*3600);
+        AndroidNotificationManager.instance.ScheduleLocalNotification ("السبيدر", Messege, Hours*3600);
 
     }
 

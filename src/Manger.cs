@@ -140,10 +140,10 @@ public void AddCoin(){
 						// Progress toward unlocking Black needs 15000 total points. Example: 3750
 						// total gives 0.25, Pi is 250, Pt is 25, and the text reads "25 %". The
 						// value is truncated to one decimal place, not rounded.
-						float Percint = (float)TotalScore / 15000f;
+						float Percint = TotalScore / 15000f;
 						Debug.Log ("Progress " + Percint * 100);
 						int Pi =(int)(Percint*1000f);
-						float	Pt =	(float)Pi / (float)10;
+						float	Pt =	Pi / 10f;
 			
 						if (Percint < 1) {
 								Progrs.transform.localScale = new Vector3 (Percint, 1, 1);
@@ -248,9 +248,9 @@ public void AddCoin(){
 		if (TowerNum == 4 && SmallBuilding) {
 				SmallBuilding = false;
 				TowerNum = Random.Range (4 , 6);
-				GameObject	Tow = Instantiate (Tower [TowerNum], new Vector3 (TowerX, -5, 0), transform.rotation) as GameObject;
+				Instantiate (Tower [TowerNum], new Vector3 (TowerX, -5, 0), transform.rotation);
 				TowerNum =	Random.Range (0 , 4);
-		GameObject	Tow2 = Instantiate (Tower [TowerNum], new Vector3 (TowerX + Random.Range(-2f,2f), TowerY, 0), transform.rotation) as GameObject;
+		Instantiate (Tower [TowerNum], new Vector3 (TowerX + Random.Range(-2f,2f), TowerY, 0), transform.rotation);
 				Invoke("SmallReading" , 2);
 				}
 				else {
@@ -277,7 +277,7 @@ public void AddCoin(){
 						}
 				if (!FoundMatch) {
 						Debug.Log ("!FounMatch");
-			GameObject	Tow = Instantiate (Tower [TowerNum], new Vector3 (TowerX , TowerY , 0), transform.rotation) as GameObject;
+			Instantiate (Tower [TowerNum], new Vector3 (TowerX , TowerY , 0), transform.rotation);
 				}
 				}
 				}

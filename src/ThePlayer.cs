@@ -156,7 +156,7 @@ public class ThePlayer : MonoBehaviour {
 						// Samples a quadratic Bezier at 20 points with t from 0 to 1. The line
 						// renderer needs at least 20 positions.
 						for (int i= 0; i < 20 ;i++) {
-								t = i / (float)19;
+								t = i / 19f;
 								pos = (1 - t) * (1 - t) * p0 + 2 * (1 - t) * t * p1 + t * t * p2;
 								WebLine.SetPosition (i, pos);
 						}
@@ -171,7 +171,7 @@ public class ThePlayer : MonoBehaviour {
 
 			p1 = (p3+ HitPoint)*.5f;
 						for (int i= 0; i < 20 ;i++) {
-								t = i / (float)19;
+								t = i / 19f;
 								pos = (1 - t) * (1 - t) * p3 + 2 * (1 - t) * t * p1 + t * t * p2;
 								WebLine.SetPosition (i, pos);
 						}
@@ -188,8 +188,7 @@ public class ThePlayer : MonoBehaviour {
 						if (transform.position.y < -6.5f) {
 								Killed ();
 				}
-				Vector3 voo = Vector3.Lerp(HitPoint , p3,TT);
-				HitPoint = voo;
+				HitPoint = Vector3.Lerp(HitPoint , p3,TT);
 		}
 		if (!Dead && !Tranning && Time.timeScale == 1) {
 
@@ -307,12 +306,10 @@ public class ThePlayer : MonoBehaviour {
 						for (int i = 0 ; i < Contacts ; i++) {
 								ContactPoint2D contact = coll.contacts [i];
 								Roto.eulerAngles = new Vector3 (0, 0, Random.Range (-90f, 90f));
-				GameObject HP = Instantiate (HitPrefab, contact.point, Roto) as GameObject;
+				Instantiate (HitPrefab, contact.point, Roto);
 					Fabric.EventManager.Instance.PostEvent ("Fx/Hit");
 						}
 		
-						Vector2 dir = coll.gameObject.transform.position - transform.position;
-						dir = dir.normalized;
 				Killed ();
 		}	
 }

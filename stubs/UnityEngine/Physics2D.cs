@@ -53,7 +53,6 @@ namespace UnityEngine
 
     public class Collision2D
     {
-        public GameObject gameObject;
         public ContactPoint2D[] contacts;
     }
 
@@ -106,8 +105,8 @@ namespace UnityEngine
                     if (!now.Add(pair) || contacts.Contains(pair)) continue;
                     var point = new Vector2((Math.Max(x.min.x, y.min.x) + Math.Min(x.max.x, y.max.x)) / 2, (Math.Max(x.min.y, y.min.y) + Math.Min(x.max.y, y.max.y)) / 2);
                     var contact = new[] { new ContactPoint2D { point = point } };
-                    Host.SendAll(a.gameObject, "OnCollisionEnter2D", new Collision2D { gameObject = b.gameObject, contacts = contact });
-                    Host.SendAll(b.gameObject, "OnCollisionEnter2D", new Collision2D { gameObject = a.gameObject, contacts = contact });
+                    Host.SendAll(a.gameObject, "OnCollisionEnter2D", new Collision2D { contacts = contact });
+                    Host.SendAll(b.gameObject, "OnCollisionEnter2D", new Collision2D { contacts = contact });
                 }
             contacts = now;
         }
